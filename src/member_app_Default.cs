@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 //玩彩網站
 //檔名：Default.aspx.cs
 
-public class member_app_Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class member_app_Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     //宣告
     protected System.Web.UI.HtmlControls.HtmlForm form1;
