@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using ASP;
-public class Main : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class Main : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected System.Web.UI.HtmlControls.HtmlHead Head1;
     /// <summary>
