@@ -5,7 +5,7 @@ using ASP;
 using System.Windows;
 
 //=======================================================================================
-public class member_app_today_wagers_List_Sub : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
   OleDbConnection myConnection;
   int NowPage;
@@ -167,6 +167,7 @@ public class member_app_today_wagers_List_Sub : System.Web.UI.Page, System.Web.S
         int fk = fi;
         DataRow fRow = vDSnews.Tables[0].Rows[fk];
         strChipEdit = fRow["ChipEdit"].ToString();
+        Response.Write("lDataRow[" + fk + "]=new Array(" + fRow["sysid"] + "," + strChipEdit + ");\n\r");
         // Any single row with ChipEdit equal to "1" marks the whole page as edited.
         if (strChipEdit == "1")
         {
@@ -181,8 +182,8 @@ public class member_app_today_wagers_List_Sub : System.Web.UI.Page, System.Web.S
      
       if (blEdit)
       {
-        // The parent page receives an empty lDataRow array plus a flag, 1 when a wager was edited
-        // and 0 otherwise.
+        // The parent page receives lDataRow, each row's sysid and ChipEdit, plus a flag, 1 when a
+        // wager was edited and 0 otherwise.
         Response.Write("parent.ShowTableData(lDataRow,1);\n\r");
       }
       else
