@@ -11,7 +11,7 @@ using System.Web.UI.HtmlControls;
 using ASP;
 using System.Security.Cryptography;
 //###########################################################################
-public class member_app_WebLoginRefreshShow : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class member_app_WebLoginRefreshShow : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
   //===========================================================================
   //玩彩網站
