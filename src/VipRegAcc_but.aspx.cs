@@ -176,7 +176,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                 string[] aInsertValues = new string[] { sTitle, sFName, sLName, sDate1,
                     sEmail, sTelePhone, sCountryID, sCountry,
                     sAddr_House, sAddr_Street1, sAddr_Street2, sAddr_City, sAddr_Region,
-                    sPostCode, sRegUserName, sRegPassWord, sMonyType_EN, sTypeMoney,
+                    sPostCode, sRegUserName, sRegPassWord, sTypeMoneyId, sTypeMoney,
                     sChallenge1, sResponse1, sPromoCode, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), sClientIP, sVipUserId, sCoNo };
                 foreach (string aInsertValue in aInsertValues)
                 {
