@@ -3,7 +3,8 @@
 #   test   installs what is missing, builds, starts the site on the test data, runs tests/
 #   start  installs what is missing, builds, loads db/schema.sql and db/seed.sql, serves src/
 #          on http://127.0.0.1:8080/ (nginx in front of fastcgi-mono-server4)
-#   stop   stops nginx, fastcgi-mono-server4 and the test mail server
+#          with a mail server that prints each mail into .run/mail.log
+#   stop   stops nginx, fastcgi-mono-server4 and the mail server
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
@@ -12,7 +13,7 @@ export MONO_IOMAP=all
 
 install() {
     local need="" pkg
-    for pkg in mono-complete mono-fastcgi-server4 nginx-light postgresql unixodbc odbc-postgresql; do
+    for pkg in mono-complete mono-fastcgi-server4 nginx-light postgresql unixodbc odbc-postgresql python3 curl; do
         dpkg -s "$pkg" >/dev/null 2>&1 || need="$need $pkg"
     done
     if [ -n "$need" ]; then
@@ -71,6 +72,7 @@ http {
     }
 }
 EOF
+    nohup python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25 >"$RUN/mail.log" 2>&1 &
     nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/mono.log" 2>&1 &
     nginx -c "$RUN/nginx.conf"
     local i
@@ -86,8 +88,6 @@ case "$1" in
     test)
         install; build; stop
         database tests/data.sql
-        mkdir -p "$RUN"
-        nohup python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25 >"$RUN/mail.log" 2>&1 &
         serve
         SITE_ROOT=$ROOT/src MAIL_LOG=$RUN/mail.log dotnet test tests
         ;;
