@@ -28,4 +28,17 @@ public class SignOutTests
         Site.Sql("UPDATE UserOnline SET SessionId = 'another' WHERE UserId = 'test0001'");
         Assert.EndsWith("/logout.aspx", Site.Location(await client.GetAsync("today_wagers_print.aspx?GameType=TM&PrintNo=T1")));
     }
+
+    [Fact]
+    public async Task LogoutWithoutAMemberRemovesWhatItsSessionLeftOnline()
+    {
+        var handler = new HttpClientHandler { CookieContainer = new System.Net.CookieContainer() };
+        using var client = new HttpClient(handler) { BaseAddress = new Uri(Site.Url) };
+        await Site.Get(client, "WebLogin.aspx");
+        var session = handler.CookieContainer.GetCookies(new Uri(Site.Url))["ASP.NET_SessionId"].Value;
+        Site.Sql("INSERT INTO UserOnline (CoNo, UserId, Agents, IdKind, SessionId, LoginTime, LastTime) " +
+            $"VALUES ('C01', 'test0002', '0', 'Userid', '{session}', now(), now())");
+        await Site.Get(client, "logout.aspx");
+        Assert.Equal("0", Site.Sql($"SELECT COUNT(*) FROM UserOnline WHERE SessionId = '{session}'"));
+    }
 }
