@@ -8,13 +8,14 @@ using System.Web.UI;
 /// </summary>
 public class ClsDataManage
 {
-    private String mTimeZone;
     private String mSqlConn;
     private OleDbConnection myConnection;
 
+    /// <summary>
+    /// vTimeZone: the site's time zone; nothing here reads the clock
+    /// </summary>
     public ClsDataManage(String vTimeZone)
     {
-        mTimeZone = vTimeZone;
     }
 
     public String SqlConn
