@@ -45,7 +45,7 @@ SQL
 }
 
 stop() {
-    [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+    pkill -f "nginx -c .*/\.run/nginx\.conf" || true
     pkill -f fastcgi-mono-server4 || true
     pkill -f "smtpd -n -c DebuggingServer" || true
     sleep 1
