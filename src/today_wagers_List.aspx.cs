@@ -170,25 +170,29 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
             String Sql = "";
             String vWhere = "";
             String vTable = "";
+            object vDateNo = null;
             //判斷網路開牌及即時開獎結果
             switch (vGameType)
             {
                 case "TM":
                     Labtmwinno.InnerHtml = Session["tmwinno"].ToString();
-                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM tmWin WHERE ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["tmwinno"] + " and UserId='" + Session["UserId"] + "'  ORDER BY sysid DESC ";
-                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["tmwinno"] + " and UserId='" + Session["UserId"] + "'";
+                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM tmWin WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?  ORDER BY sysid DESC ";
+                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?";
+                    vDateNo = Session["tmwinno"];
                     vTable = "tmwin";
                     break;
                 case "D3":
                     Labtmwinno.InnerHtml = Session["D3winno"].ToString();
-                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM D3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["D3winno"] + " and UserId='" + Session["UserId"] + "'  ORDER BY sysid DESC ";
-                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["D3winno"] + " and UserId='" + Session["UserId"] + "'";
+                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM D3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?  ORDER BY sysid DESC ";
+                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?";
+                    vDateNo = Session["D3winno"];
                     vTable = "d3win";
                     break;
                 case "P3":
                     Labtmwinno.InnerHtml = Session["P3winno"].ToString();
-                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM P3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["P3winno"] + " and UserId='" + Session["UserId"] + "'  ORDER BY sysid DESC ";
-                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["P3winno"] + " and UserId='" + Session["UserId"] + "'";
+                    Sql = "SELECT  sysid, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM P3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?  ORDER BY sysid DESC ";
+                    vWhere = "ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ?";
+                    vDateNo = Session["P3winno"];
                     vTable = "p3win";
                     break;
             }
@@ -199,8 +203,8 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
             
             int vSelect = ((LNowPage - 1) * PageRow * PageCol);
             Int64 vRowCount = (PageRow * PageCol);
-            clsManageTran.GetDataSetList(ref ds, Sql, vSelect, vRowCount);
-            Int64 recordCount=clsManageTran.GetRecordCount(this.Page, "" + vTable + " as t ", "where " + vWhere);
+            clsManageTran.GetDataSetList(ref ds, Sql, vSelect, vRowCount, vDateNo, Session["UserId"]);
+            Int64 recordCount=clsManageTran.GetRecordCount(this.Page, "" + vTable + " as t ", "where " + vWhere, vDateNo, Session["UserId"]);
             
             //分頁設定
             ShowPageNo(PageRow * PageCol, vSelect, recordCount);

@@ -39,7 +39,7 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
 
             if (Request.QueryString["PrintNo"] != null)
             {
-                lPrintNo = Request.QueryString["PrintNo"].Replace("'", "''");
+                lPrintNo = Request.QueryString["PrintNo"];
             }
             
 
@@ -92,20 +92,24 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
         try
         {
             String Sql = "";
+            object vDateNo = null;
 
             switch (vGameType)
             {
                 case "TM":
                     Labtmwinno.InnerHtml = Session["tmwinno"].ToString();
-                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM tmWin WHERE ManageDelete =0 and manageover = 0 and tmDateNo ="+Session["tmwinno"] + " and UserId='"+Session["UserId"] + "' and PrintNo='"+ vPrintNo +"'  ORDER BY sysid DESC "; 
+                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM tmWin WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ? and PrintNo = ?  ORDER BY sysid DESC ";
+                    vDateNo = Session["tmwinno"];
                     break;
                 case "D3":
                     Labtmwinno.InnerHtml = Session["D3winno"].ToString();
-                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM D3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["D3winno"] + " and UserId='" + Session["UserId"] + "' and PrintNo='" + vPrintNo + "'  ORDER BY sysid DESC ";
+                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM D3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ? and PrintNo = ?  ORDER BY sysid DESC ";
+                    vDateNo = Session["D3winno"];
                     break;
                 case "P3":
                     Labtmwinno.InnerHtml = Session["P3winno"].ToString();
-                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM P3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo =" + Session["P3winno"] + " and UserId='" + Session["UserId"] + "' and PrintNo='" + vPrintNo + "'  ORDER BY sysid DESC ";
+                    Sql = "SELECT  sysid,chipNo, tmDateNo, TmTypeId, TmNoMemo,tmno,userDate, tmnouser,tmje, TmTypePl FROM P3Win WHERE ManageDelete =0 and manageover = 0 and tmDateNo = ? and UserId = ? and PrintNo = ?  ORDER BY sysid DESC ";
+                    vDateNo = Session["P3winno"];
                     break;
             }
 
@@ -114,7 +118,7 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
             DataSet ds = new DataSet();
             ClsDataManage clsManageTran = new ClsDataManage(Application["TimeZone"].ToString());
             clsManageTran.SetMyConnection = myConnection;
-            clsManageTran.GetDataSet(ref ds, strSql);
+            clsManageTran.GetDataSet(ref ds, strSql, vDateNo, Session["UserId"], vPrintNo);
 
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {

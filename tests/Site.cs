@@ -41,7 +41,7 @@ public static class Site
     /// <summary>Signs a member in from this client, after forgetting the sessions of earlier tests.</summary>
     public static async Task SignIn(HttpClient client, string userId = "test0001", string password = "pass1")
     {
-        Sql($"DELETE FROM UserOnline WHERE UserId = '{userId}'");
+        Sql($"DELETE FROM UserOnline WHERE UserId = '{userId.Replace("'", "''")}'");
         Assert.Contains("Main.aspx?sysUser=", await PostLogin(client, userId, password));
     }
 

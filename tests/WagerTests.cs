@@ -55,6 +55,15 @@ public class WagerTests
     }
 
     [Fact]
+    public async Task AMemberIdWithAQuoteListsAndPrintsItsWagers()
+    {
+        using var client = Site.Client();
+        await Site.SignIn(client, "o'neil01", "pass4");
+        Assert.Equal(new[] { "TM 12" }, Wagers(await Site.Get(client, "today_wagers_list.aspx?GameType=TM")));
+        Assert.Equal(new[] { "TM 12" }, Wagers(await Site.Get(client, "today_wagers_print.aspx?GameType=TM&PrintNo=T4")));
+    }
+
+    [Fact]
     public async Task WithEveryGameStoppedTheListShowsNone()
     {
         Site.Sql("UPDATE GameDraw SET StopTime = '2020-01-01 20:00'");

@@ -110,27 +110,41 @@ public class ClsDataManage
     }
 
     /// <summary>
-    /// 取得數據
+    /// 取得數據：vValues 依序填入 vSql 的 ? 參數
     /// </summary>
-    public void GetDataSet(ref DataSet vDataSet, String vSql)
+    public void GetDataSet(ref DataSet vDataSet, String vSql, params object[] vValues)
     {
-        new OleDbDataAdapter(vSql, myConnection).Fill(vDataSet, "Table");
+        Adapter(vSql, vValues).Fill(vDataSet, "Table");
     }
 
     /// <summary>
     /// 取得一頁數據：自第 vStartRecord 筆起的 vMaxRecords 筆
     /// </summary>
-    public void GetDataSetList(ref DataSet vDataSet, String vSql, long vStartRecord, long vMaxRecords)
+    public void GetDataSetList(ref DataSet vDataSet, String vSql, long vStartRecord, long vMaxRecords, params object[] vValues)
     {
-        new OleDbDataAdapter(vSql, myConnection).Fill(vDataSet, (int)vStartRecord, (int)vMaxRecords, "Table");
+        Adapter(vSql, vValues).Fill(vDataSet, (int)vStartRecord, (int)vMaxRecords, "Table");
+    }
+
+    private OleDbDataAdapter Adapter(String vSql, object[] vValues)
+    {
+        OleDbDataAdapter myDataAdapter = new OleDbDataAdapter(vSql, myConnection);
+        foreach (object value in vValues)
+        {
+            myDataAdapter.SelectCommand.Parameters.AddWithValue("?", value);
+        }
+        return myDataAdapter;
     }
 
     /// <summary>
-    /// 筆數：vWhere 為 where 子句
+    /// 筆數：vWhere 為 where 子句，vValues 依序填入其 ? 參數
     /// </summary>
-    public Int64 GetRecordCount(Page vPage, String vTable, String vWhere)
+    public Int64 GetRecordCount(Page vPage, String vTable, String vWhere, params object[] vValues)
     {
         OleDbCommand objCommand = new OleDbCommand("SELECT COUNT(*) FROM " + vTable + " " + vWhere, myConnection);
+        foreach (object value in vValues)
+        {
+            objCommand.Parameters.AddWithValue("?", value);
+        }
         return Convert.ToInt64(objCommand.ExecuteScalar());
     }
 }
