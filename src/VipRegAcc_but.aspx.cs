@@ -159,6 +159,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                 {
                     myConnection.Close();
                     Response.Write("<script>alert('会员注册不能通过,请重试！')</script>\r\n");
+                    return;
                 }
                 string aRegStatus = "1";
                 if (sVipUserId == "")
@@ -362,9 +363,13 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         vVipUserId = sNewVipuserid;
         vCono = sCoNo;
         
-        OleDbCommand objCommand2 = new OleDbCommand("update CoSystem  set AgentValue = AgentValue +1  where CoNo = ?  ",myConnection);
+        OleDbCommand objCommand2 = new OleDbCommand("update CoSystem  set AgentValue = AgentValue +1  where CoNo = ? and AgentValue = ?  ",myConnection);
         objCommand2.Parameters.AddWithValue("?", sCoNo);
-        objCommand2.ExecuteNonQuery();
+        objCommand2.Parameters.AddWithValue("?", sAgentValue);
+        if (objCommand2.ExecuteNonQuery() == 0)
+        {
+            return false;
+        }
 
         string sCompet = "1";
         string sMember = "1";
@@ -394,7 +399,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
             sCompet, sMember, sSubMember, aClientIp, aPassWord3, aPassword3, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
             
 
-        return true;
+        return oVipuser;
 
     }
 

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Text;
 using Xunit;
 
@@ -59,6 +60,27 @@ public class RegistrationTests
 
         using var client = Site.Client();
         Assert.EndsWith("Main.aspx?sysUser=111", await Site.PostLogin(client, id, "secret"));
+    }
+
+    [Fact]
+    public async Task TwoRegistrationsAtOnceNeverShareAnId()
+    {
+        var next = int.Parse(Site.Sql("SELECT AgentValue FROM CoSystem WHERE CoNo = 'C01'"));
+        // another transaction holds the company's row until both registrations wait for it
+        var psql = new ProcessStartInfo("psql", ["-h", "127.0.0.1", "-U", "lottery", "-d", "lottery", "-q"]) { RedirectStandardInput = true };
+        psql.Environment["PGPASSWORD"] = "lottery";
+        using var holder = Process.Start(psql);
+        holder.StandardInput.WriteLine("BEGIN; UPDATE CoSystem SET AgentValue = AgentValue;");
+        const string waiting = "SELECT COUNT(*) FROM pg_stat_activity WHERE datname = 'lottery' AND ";
+        for (var i = 0; i < 40 && Site.Sql(waiting + "state = 'idle in transaction'") != "1"; i++) await Task.Delay(250);
+        var both = Task.WhenAll(Register(Form("twin1")), Register(Form("twin2")));
+        for (var i = 0; i < 80 && Site.Sql(waiting + "wait_event_type = 'Lock'") != "2"; i++) await Task.Delay(250);
+        holder.StandardInput.WriteLine("COMMIT;");
+        holder.StandardInput.Close();
+        var pages = await both;
+        Assert.Single(pages, page => page.Contains($"parent.RegUserSuccess('demo{next:0000}',true)"));
+        Assert.Single(pages, page => page.Contains("alert('会员注册不能通过,请重试！')"));
+        Assert.Equal((next + 1).ToString(), Site.Sql("SELECT AgentValue FROM CoSystem WHERE CoNo = 'C01'"));
     }
 
     [Fact]
