@@ -144,73 +144,79 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                 }
                 myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
                 myConnection.Open();
+                try
+                {
 
-                sTypeMoney = "";
-                sTypeMoneyId = "";
-                lLsitMoney(sMonyType_EN, out sTypeMoneyId, out sTypeMoney);
-                sCountry = "";
-                LsitCountry(sCountryID, out sCountry);
+                    sTypeMoney = "";
+                    sTypeMoneyId = "";
+                    lLsitMoney(sMonyType_EN, out sTypeMoneyId, out sTypeMoney);
+                    sCountry = "";
+                    LsitCountry(sCountryID, out sCountry);
 
-                sClientIP = Request.UserHostAddress;
-                sVipUserId = "";
-                sCoNo = "";
-                sResult = lVipComplete(sRegUserName, sClientIP, sRegPassWord, out sVipUserId, out sCoNo);
-                if (!sResult)
-                {
-                    myConnection.Close();
-                    Response.Write("<script>alert('会员注册不能通过,请重试！')</script>\r\n");
-                    return;
-                }
-                string aRegStatus = "1";
-                if (sVipUserId == "")
-                {
-                    aRegStatus = "0";
-                }
-                aSqlInsert = "";
-                aSqlInsert = "INSERT INTO T_VipRegister  " +
-                " (VipTitle, VipName, VipSurname, VipBirthday, VipEmail, telephoneA,  " +
-                "  VipCountryID, VipCountry, addr_house, addr_streetA, addr_streetB,  " +
-                "  addr_city, addr_region, postcode, VipCaption, VipPwd, VipMoneyStypeId, VipMoneyStype, challenge, response, SourceCode,RegDate,VipAddip,UserId,CoNo " +
-                " ) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
-
-                objCommand = new OleDbCommand(aSqlInsert, myConnection);
-                string[] aInsertValues = new string[] { sTitle, sFName, sLName, sDate1,
-                    sEmail, sTelePhone, sCountryID, sCountry,
-                    sAddr_House, sAddr_Street1, sAddr_Street2, sAddr_City, sAddr_Region,
-                    sPostCode, sRegUserName, sRegPassWord, sTypeMoneyId, sTypeMoney,
-                    sChallenge1, sResponse1, sPromoCode, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), sClientIP, sVipUserId, sCoNo };
-                foreach (string aInsertValue in aInsertValues)
-                {
-                    objCommand.Parameters.AddWithValue("?", aInsertValue);
-                }
-                data = new byte[2] { 10, 13 };
-                System.Text.Encoding.ASCII.GetString(data);
-                if (objCommand.ExecuteNonQuery() == 0)
-                {
-                    Response.Write("<script>alert('会员注册不能通过,请查注册所添信息！')</script>\r\n");
-                    myConnection.Close();
-                    return;
-                }
-                if (aRegStatus == "0")
-                {
-                    
-                    Response.Write("<script>parent.RegUserWait();</script>\r\n");
-                }
-                else
-                {
-                    sResult = lSendEmail(sCoNo, sVipUserId, sEmail);
+                    sClientIP = Request.UserHostAddress;
+                    sVipUserId = "";
+                    sCoNo = "";
+                    sResult = lVipComplete(sRegUserName, sClientIP, sRegPassWord, out sVipUserId, out sCoNo);
                     if (!sResult)
                     {
-                        Response.Write("<script>parent.RegUserSuccess('" + sVipUserId + "',false) ;</script>");
+                        myConnection.Close();
+                        Response.Write("<script>alert('会员注册不能通过,请重试！')</script>\r\n");
+                        return;
                     }
-                    else 
+                    string aRegStatus = "1";
+                    if (sVipUserId == "")
                     {
-                        Response.Write("<script>parent.RegUserSuccess('" + sVipUserId + "',true) ;</script>");
+                        aRegStatus = "0";
                     }
+                    aSqlInsert = "";
+                    aSqlInsert = "INSERT INTO T_VipRegister  " +
+                    " (VipTitle, VipName, VipSurname, VipBirthday, VipEmail, telephoneA,  " +
+                    "  VipCountryID, VipCountry, addr_house, addr_streetA, addr_streetB,  " +
+                    "  addr_city, addr_region, postcode, VipCaption, VipPwd, VipMoneyStypeId, VipMoneyStype, challenge, response, SourceCode,RegDate,VipAddip,UserId,CoNo " +
+                    " ) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
 
-                 }
+                    objCommand = new OleDbCommand(aSqlInsert, myConnection);
+                    string[] aInsertValues = new string[] { sTitle, sFName, sLName, sDate1,
+                        sEmail, sTelePhone, sCountryID, sCountry,
+                        sAddr_House, sAddr_Street1, sAddr_Street2, sAddr_City, sAddr_Region,
+                        sPostCode, sRegUserName, sRegPassWord, sTypeMoneyId, sTypeMoney,
+                        sChallenge1, sResponse1, sPromoCode, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), sClientIP, sVipUserId, sCoNo };
+                    foreach (string aInsertValue in aInsertValues)
+                    {
+                        objCommand.Parameters.AddWithValue("?", aInsertValue);
+                    }
+                    data = new byte[2] { 10, 13 };
+                    System.Text.Encoding.ASCII.GetString(data);
+                    if (objCommand.ExecuteNonQuery() == 0)
+                    {
+                        Response.Write("<script>alert('会员注册不能通过,请查注册所添信息！')</script>\r\n");
+                        myConnection.Close();
+                        return;
+                    }
+                    if (aRegStatus == "0")
+                    {
+                    
+                        Response.Write("<script>parent.RegUserWait();</script>\r\n");
+                    }
+                    else
+                    {
+                        sResult = lSendEmail(sCoNo, sVipUserId, sEmail);
+                        if (!sResult)
+                        {
+                            Response.Write("<script>parent.RegUserSuccess('" + sVipUserId + "',false) ;</script>");
+                        }
+                        else 
+                        {
+                            Response.Write("<script>parent.RegUserSuccess('" + sVipUserId + "',true) ;</script>");
+                        }
+
+                     }
                
-                myConnection.Close();
+                }
+                finally
+                {
+                    myConnection.Close();
+                }
                 
                 
             }
