@@ -67,7 +67,15 @@ public partial class member_app_WebLoginA : System.Web.UI.Page
         String EncryPassWord = JSEncrypt.EncryptToNum(username + password, "01234567", "1");
         SystemItemClass sic = new SystemItemClass();
         String sUserData = "";
-        String vReStr1 = sic.User_Login(this.Page, username, EncryPassWord, ref sUserData, myConnection);
+        String vReStr1;
+        try
+        {
+            vReStr1 = sic.User_Login(this.Page, username, EncryPassWord, ref sUserData, myConnection);
+        }
+        finally
+        {
+            myConnection.Close();
+        }
 
         switch (vReStr1)
         {
@@ -97,7 +105,6 @@ public partial class member_app_WebLoginA : System.Web.UI.Page
 
             default: break;
         }
-        myConnection.Close();
 
         Session["SysTitle"] = this.GetGlobalResourceObject("Resource", "SysTitle").ToString();
     }

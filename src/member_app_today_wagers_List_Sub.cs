@@ -67,7 +67,6 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
 
 
 
-      myConnection.Close();
     }
     catch (OleDbException ex)
     {
@@ -80,6 +79,10 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
     {
       Response.Write("<script>alert('提示信息！ \\r\\n" + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
       return;
+    }
+    finally
+    {
+      myConnection.Close();
     }
   }
 
