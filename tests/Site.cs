@@ -67,7 +67,15 @@ public static class Site
         File.WriteAllText(path + ".new", config);
         File.Move(path + ".new", path, true);
         using var client = Client();
-        for (var i = 0; i < 120 && !(await Get(client, page)).Contains(shows); i++) await Task.Delay(500);
+        client.Timeout = TimeSpan.FromSeconds(10);
+        for (var i = 0; i < 120 && !await Shows(client, page, shows); i++) await Task.Delay(500);
         Assert.Contains(shows, await Get(client, page));
+    }
+
+    /// <summary>Whether the page shows the text; false while the restarting site fails or leaves a request unanswered.</summary>
+    static async Task<bool> Shows(HttpClient client, string page, string shows)
+    {
+        try { return (await client.GetStringAsync(page)).Contains(shows); }
+        catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) { return false; }
     }
 }
