@@ -67,8 +67,8 @@ public class RegistrationTests
     {
         var next = int.Parse(Site.Sql("SELECT AgentValue FROM CoSystem WHERE CoNo = 'C01'"));
         // another transaction holds the company's row until both registrations wait for it
-        var psql = new ProcessStartInfo("psql", ["-h", "127.0.0.1", "-U", "lottery", "-d", "lottery", "-q"]) { RedirectStandardInput = true };
-        psql.Environment["PGPASSWORD"] = "lottery";
+        var psql = Site.Psql("-q");
+        psql.RedirectStandardInput = true;
         using var holder = Process.Start(psql);
         holder.StandardInput.WriteLine("BEGIN; UPDATE CoSystem SET AgentValue = AgentValue;");
         const string waiting = "SELECT COUNT(*) FROM pg_stat_activity WHERE datname = 'lottery' AND ";

@@ -48,15 +48,22 @@ public static class Site
     /// <summary>Runs SQL against the site's database; returns what psql prints, unaligned.</summary>
     public static string Sql(string sql)
     {
-        var psql = new ProcessStartInfo("psql", ["-h", "127.0.0.1", "-U", "lottery", "-d", "lottery", "-v", "ON_ERROR_STOP=1", "-qAtc", sql])
-        { RedirectStandardOutput = true, RedirectStandardError = true };
-        psql.Environment["PGPASSWORD"] = "lottery";
+        var psql = Psql("-v", "ON_ERROR_STOP=1", "-qAtc", sql);
+        psql.RedirectStandardOutput = psql.RedirectStandardError = true;
         using var process = Process.Start(psql);
         var output = process.StandardOutput.ReadToEnd();
         var error = process.StandardError.ReadToEnd();
         process.WaitForExit();
         Assert.True(process.ExitCode == 0, error);
         return output.Trim();
+    }
+
+    /// <summary>psql on the site's database, with these arguments after the connection's.</summary>
+    public static ProcessStartInfo Psql(params string[] args)
+    {
+        var psql = new ProcessStartInfo("psql", ["-h", "127.0.0.1", "-U", "lottery", "-d", "lottery", .. args]);
+        psql.Environment["PGPASSWORD"] = "lottery";
+        return psql;
     }
 
     /// <summary>Sets one appSettings value of the site's Web.config, then waits until the restarted site shows it.</summary>

@@ -128,11 +128,16 @@ public class ClsDataManage
     private OleDbDataAdapter Adapter(String vSql, object[] vValues)
     {
         OleDbDataAdapter myDataAdapter = new OleDbDataAdapter(vSql, myConnection);
+        AddValues(myDataAdapter.SelectCommand, vValues);
+        return myDataAdapter;
+    }
+
+    private static void AddValues(OleDbCommand vCommand, object[] vValues)
+    {
         foreach (object value in vValues)
         {
-            myDataAdapter.SelectCommand.Parameters.AddWithValue("?", value);
+            vCommand.Parameters.AddWithValue("?", value);
         }
-        return myDataAdapter;
     }
 
     /// <summary>
@@ -141,10 +146,7 @@ public class ClsDataManage
     public Int64 GetRecordCount(Page vPage, String vTable, String vWhere, params object[] vValues)
     {
         OleDbCommand objCommand = new OleDbCommand("SELECT COUNT(*) FROM " + vTable + " " + vWhere, myConnection);
-        foreach (object value in vValues)
-        {
-            objCommand.Parameters.AddWithValue("?", value);
-        }
+        AddValues(objCommand, vValues);
         return Convert.ToInt64(objCommand.ExecuteScalar());
     }
 }
