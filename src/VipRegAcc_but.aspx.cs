@@ -149,9 +149,9 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
 
                     sTypeMoney = "";
                     sTypeMoneyId = "";
-                    lLsitMoney(sMonyType_EN, out sTypeMoneyId, out sTypeMoney);
+                    lListMoney(sMonyType_EN, out sTypeMoneyId, out sTypeMoney);
                     sCountry = "";
-                    LsitCountry(sCountryID, out sCountry);
+                    ListCountry(sCountryID, out sCountry);
 
                     sClientIP = Request.UserHostAddress;
                     sVipUserId = "";
@@ -224,9 +224,9 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         }
     }
 
-    private void add()
+    private void AddCountries()
     {
-        String[] Codea = new string[] {"BT","TO","CN","MO","CF","DK","UA","UZ","UG","UY","TD","GE","YE","AM","IQ","BZ","CV","RU","HR","GM","IS",
+        String[] aCountryIds = new string[] {"BT","TO","CN","MO","CF","DK","UA","UZ","UG","UY","TD","GE","YE","AM","IQ","BZ","CV","RU","HR","GM","IS",
 "GN","GP","GW","LI","CG","LY","LR","CA","GH","GA","HU","MP","PN","ZA","KR","QA","RW","LU","IN","ID","GT","EC",
 "ER","TW","KG","DJ","TV","KZ","CO","CR","CM","TM","KN","LC","ST","VC","PM","CX","SH","SM","GY","TZ","EG",
 "ET","KI","TJ","SN","RS","SL","CY","SC","MX","TG","DM","DO","AT","VE","BD","AO","AI","AG","AD","FM","NI",
@@ -238,7 +238,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
 "NF","BJ","ZM","GQ","HM","VN","ZW","AZ","AF","DZ","AL","AE","OM","AR","AW","MK","MV","MW","MQ","MY","YT",
 "MH","MT","MG","ML","LB","ME"};
 
-        String[] Coden = new string[] {"不丹","东加","中国","中国澳门","中非共和国","丹麦","乌克兰","乌兹别克","乌干达","乌拉圭","乍得","乔治亚","也门","亚美尼亚","伊拉克","伯利兹",
+        String[] aCountryNames = new string[] {"不丹","东加","中国","中国澳门","中非共和国","丹麦","乌克兰","乌兹别克","乌干达","乌拉圭","乍得","乔治亚","也门","亚美尼亚","伊拉克","伯利兹",
 "佛得角","俄罗斯","克罗地亚","冈比亚","冰岛","几内亚","几内亚比索","几内亚比索","列支敦斯登","刚果","利比亚","利比里亚","加拿大","加纳","加蓬","匈牙利","北马利亚纳群岛","匹特开恩群岛","南非","南韩","卡塔尔","卢旺达","卢森堡","印度","印度尼西亚","危地马拉","厄瓜多尔",
 "厄立特里亚","台湾","吉尔吉斯","吉布提","吐瓦鲁","哈薩克斯坦","哥伦比亚","哥斯达黎加","喀麦隆","土库曼斯坦","圣克里斯托佛岛及尼维斯岛","圣卢西亚","圣多美普林西比","圣文森特和格林纳丁斯","圣皮埃尔和密克隆群岛","圣诞岛",
 "圣赫勒拿","圣马利诺","圭亚那","坦桑尼亚共和国","埃及","埃塞俄比亚","基里巴斯","塔吉克","塞内加尔","塞尔维亚","塞拉利昂","塞浦路斯","塞舌尔","墨西哥","多哥","多米尼克","多米尼加共和国",
@@ -257,8 +257,8 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         string sSql;
         OleDbCommand objCommand;
         int n;
-        proin = Codea;
-        string[] proin2 = Coden;
+        proin = aCountryIds;
+        string[] proin2 = aCountryNames;
         sSql = "";
         objCommand = new OleDbCommand();
         objCommand.Connection = myConnection;
@@ -272,14 +272,14 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
     
     }
 
-    private bool LsitCountry(string vCountryID, out string vCountry)
+    private bool ListCountry(string vCountryID, out string vCountry)
     {
         OleDbDataAdapter myDataAdapter = new OleDbDataAdapter("SELECT    countryID,country    " +
          "FROM T_Vipcountry    where CountryID =  ?", myConnection);
         myDataAdapter.SelectCommand.Parameters.AddWithValue("?", vCountryID);
         DataSet myDataSet = new DataSet();
-        myDataAdapter.Fill(myDataSet, "TmMoneySys");
-        DataView myDataView1 = myDataSet.Tables["TmMoneySys"].DefaultView;
+        myDataAdapter.Fill(myDataSet, "T_Vipcountry");
+        DataView myDataView1 = myDataSet.Tables["T_Vipcountry"].DefaultView;
         int myCount = myDataView1.Count;
         if (myCount == 0)
         {
@@ -287,13 +287,13 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
             return false;
         }
         DataRow myDataRow;
-        myDataRow = (DataRow)myDataSet.Tables["TmMoneySys"].Rows[0];
+        myDataRow = (DataRow)myDataSet.Tables["T_Vipcountry"].Rows[0];
         vCountry = myDataRow["country"].ToString();
 
         return true;
     }
 
-    private bool lLsitMoney(string vMoneyName_EN, out string vTypeMoneyId,out string vTypeMoney)
+    private bool lListMoney(string vMoneyName_EN, out string vTypeMoneyId,out string vTypeMoney)
     {
         OleDbDataAdapter myDataAdapter = new OleDbDataAdapter("SELECT sysid, TypeMoneyId, MoneyName, RateMoney,  MoneyName_TW, MoneyName_EN, MoneyName_OT " +
         "   FROM TmMoneySys     ", myConnection);
@@ -390,8 +390,8 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         string sVipUserid = sNewVipuserid;
         string aClientIp = vClientIP;
         ClsEncrypt crypt = new ClsEncrypt();
-        string aPassWord3 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
-        string aPassword3 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
+        string aPassWord = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
+        string aPassWord2 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
         string aMiddleShare = "0";
         string aLowerShare = "0";
         string aVipUser = vReg_username;
@@ -402,7 +402,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         sChangeTime = sAddTime;
         SystemItemClass myClass = new SystemItemClass(Application["TimeZone"].ToString());
         bool oVipuser = myClass.VipUserAdd(this.Page, sAdminUserId, sCoNo, sVipUserid, aVipUser, sClass_Id, sLayer, sSuper, sAdvanced, aMiddleAgent, aLowerShare, aMiddleShare,
-            sCompet, sMember, sSubMember, aClientIp, aPassWord3, aPassword3, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
+            sCompet, sMember, sSubMember, aClientIp, aPassWord, aPassWord2, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
             
 
         return oVipuser;
