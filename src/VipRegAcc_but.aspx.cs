@@ -108,7 +108,6 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                 string aSqlInsert = "";
                 string sClientIP;
                 OleDbCommand objCommand;
-                byte[] data;
 
                 sDate1=Request.Form["dob_year"].ToString()+"/"+Request.Form["dob_month"].ToString()+"/"+Request.Form["dob_day"].ToString();
                 sEmail = Request.Form["email"].ToString();
@@ -147,15 +146,10 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                 try
                 {
 
-                    sTypeMoney = "";
-                    sTypeMoneyId = "";
                     lListMoney(sMonyType_EN, out sTypeMoneyId, out sTypeMoney);
-                    sCountry = "";
                     ListCountry(sCountryID, out sCountry);
 
                     sClientIP = Request.UserHostAddress;
-                    sVipUserId = "";
-                    sCoNo = "";
                     sResult = lVipComplete(sRegUserName, sClientIP, sRegPassWord, out sVipUserId, out sCoNo);
                     if (!sResult)
                     {
@@ -168,7 +162,6 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                     {
                         aRegStatus = "0";
                     }
-                    aSqlInsert = "";
                     aSqlInsert = "INSERT INTO T_VipRegister  " +
                     " (VipTitle, VipName, VipSurname, VipBirthday, VipEmail, telephoneA,  " +
                     "  VipCountryID, VipCountry, addr_house, addr_streetA, addr_streetB,  " +
@@ -185,8 +178,6 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
                     {
                         objCommand.Parameters.AddWithValue("?", aInsertValue);
                     }
-                    data = new byte[2] { 10, 13 };
-                    System.Text.Encoding.ASCII.GetString(data);
                     if (objCommand.ExecuteNonQuery() == 0)
                     {
                         Response.Write("<script>alert('会员注册不能通过,请查注册所添信息！')</script>\r\n");
@@ -253,19 +244,15 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
 "蒙古","蒙塞拉特岛","西班牙","西萨摩亚","诺福克岛","贝宁","赞比亚","赤道几内亚","赫德岛和麦当劳群岛","越南","辛巴威","阿塞拜疆","阿富汗","阿尔及利亚","阿尔巴尼亚","阿拉伯联合酋长国",
 "阿曼","阿根廷","阿魯巴","马其顿共和国","马尔代夫","马拉维","马提尼克","马来西亚","马约特","马绍尔群岛","马耳他",
 "马达加斯加","马里","黎巴嫩","黑山共和国"};
-        String[] proin;
         string sSql;
         OleDbCommand objCommand;
         int n;
-        proin = aCountryIds;
-        string[] proin2 = aCountryNames;
-        sSql = "";
         objCommand = new OleDbCommand();
         objCommand.Connection = myConnection;
 
-        for (n = 0; n < proin.Length; n++)
+        for (n = 0; n < aCountryIds.Length; n++)
         {
-            sSql = "INSERT INTO T_Vipcountry  (countryID,country ) VALUES ('" + proin[n] + "','" + proin2[n] + "')";
+            sSql = "INSERT INTO T_Vipcountry  (countryID,country ) VALUES ('" + aCountryIds[n] + "','" + aCountryNames[n] + "')";
             objCommand.CommandText = sSql;
             objCommand.ExecuteNonQuery();
         }
@@ -287,7 +274,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
             return false;
         }
         DataRow myDataRow;
-        myDataRow = (DataRow)myDataSet.Tables["T_Vipcountry"].Rows[0];
+        myDataRow = myDataSet.Tables["T_Vipcountry"].Rows[0];
         vCountry = myDataRow["country"].ToString();
 
         return true;
@@ -309,7 +296,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         int i;
         for (i = 0; i < myCount; i++)
         {
-            myDataRow = (DataRow)myDataSet.Tables["TmMoneySys"].Rows[i];
+            myDataRow = myDataSet.Tables["TmMoneySys"].Rows[i];
             objMoneytypeArray[0].Add(myDataRow["TypeMoneyId"].ToString());
             objMoneytypeArray[1].Add(myDataRow["MoneyName"].ToString());
             objMoneytypeArray[2].Add(myDataRow["MoneyName_EN"].ToString().ToUpper());
@@ -364,8 +351,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         }
         myDataReader.Dispose();
 
-        string sNewVipuserid = "";
-        sNewVipuserid = sDefaultAgent.Substring(0, 4) + int.Parse(sAgentValue).ToString("0000");
+        string sNewVipuserid = sDefaultAgent.Substring(0, 4) + int.Parse(sAgentValue).ToString("0000");
         vVipUserId = sNewVipuserid;
         vCono = sCoNo;
         
@@ -385,24 +371,18 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         string sAdvanced = "0";
         string sAddTime = "";
         string sChangeTime = "";
-        string sAdminUserId = sDefaultAgent;
-        
-        string sVipUserid = sNewVipuserid;
-        string aClientIp = vClientIP;
+
         ClsEncrypt crypt = new ClsEncrypt();
-        string aPassWord = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
-        string aPassWord2 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1").ToString();
+        string aPassWord = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1");
+        string aPassWord2 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1");
         string aMiddleShare = "0";
         string aLowerShare = "0";
-        string aVipUser = vReg_username;
         string aMiddleAgent = "0";
-        sAddTime = "";
-        sChangeTime = "";
         sAddTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         sChangeTime = sAddTime;
         SystemItemClass myClass = new SystemItemClass(Application["TimeZone"].ToString());
-        bool oVipuser = myClass.VipUserAdd(this.Page, sAdminUserId, sCoNo, sVipUserid, aVipUser, sClass_Id, sLayer, sSuper, sAdvanced, aMiddleAgent, aLowerShare, aMiddleShare,
-            sCompet, sMember, sSubMember, aClientIp, aPassWord, aPassWord2, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
+        bool oVipuser = myClass.VipUserAdd(this.Page, sDefaultAgent, sCoNo, sNewVipuserid, vReg_username, sClass_Id, sLayer, sSuper, sAdvanced, aMiddleAgent, aLowerShare, aMiddleShare,
+            sCompet, sMember, sSubMember, vClientIP, aPassWord, aPassWord2, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
             
 
         return oVipuser;
