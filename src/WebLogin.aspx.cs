@@ -28,16 +28,16 @@ public partial class member_app_WebLoginA : System.Web.UI.Page
                 String oCoName = "";
                 String sMessage = null, sUpdateTime = "";
                 bool oUpdate = false;
-                bool oR = clsManageTran.CoInfo_UpateNet((byte)0, ref oUpdate, ref oCoName, ref sMessage, ref sUpdateTime);
+                bool oFound = clsManageTran.CoInfo_UpateNet(0, ref oUpdate, ref oCoName, ref sMessage, ref sUpdateTime);
 
                 clsManageTran.Unload(); clsManageTran = null;
 
-                if (oR)
+                if (oFound)
                 {
                     if (oUpdate == true)
                     {
-                        DateTime c1 = DateTime.Parse(sUpdateTime);
-                        Response.Redirect("WebUpdateNet.aspx?UpdateTime=" + c1.ToString("HH:mm") + "&Message="+sMessage, false);  
+                        DateTime dUpdateTime = DateTime.Parse(sUpdateTime);
+                        Response.Redirect("WebUpdateNet.aspx?UpdateTime=" + dUpdateTime.ToString("HH:mm") + "&Message="+sMessage, false);  
                     }
 
                     mCoName = oCoName;
@@ -63,21 +63,21 @@ public partial class member_app_WebLoginA : System.Web.UI.Page
 
         myConnection.Open();
 
-        ClsEncrypt JSEncrypt = new ClsEncrypt();
-        String EncryPassWord = JSEncrypt.EncryptToNum(username + password, "01234567", "1");
+        ClsEncrypt crypt = new ClsEncrypt();
+        String EncryPassWord = crypt.EncryptToNum(username + password, "01234567", "1");
         SystemItemClass sic = new SystemItemClass();
         String sUserData = "";
-        String vReStr1;
+        String sLoginResult;
         try
         {
-            vReStr1 = sic.User_Login(this.Page, username, EncryPassWord, ref sUserData, myConnection);
+            sLoginResult = sic.User_Login(this.Page, username, EncryPassWord, ref sUserData, myConnection);
         }
         finally
         {
             myConnection.Close();
         }
 
-        switch (vReStr1)
+        switch (sLoginResult)
         {
             #region 返回值（=0:存在资料库）
             case "0":
