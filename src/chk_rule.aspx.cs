@@ -83,11 +83,11 @@ public partial class chk_rule : System.Web.UI.Page
             ClsDataManage clsManageTran = new ClsDataManage(Application["TimeZone"].ToString());
             clsManageTran.SqlConn = Application["MySqlConn"].ToString();
             clsManageTran.load();
-            String vRoulette_lt = "";
-            bool ok = clsManageTran.CoInfo_CoAgreement(Session["Cono"].ToString(), ref vRoulette_lt);
+            String vAgreement = "";
+            bool ok = clsManageTran.CoInfo_CoAgreement(Session["Cono"].ToString(), ref vAgreement);
             if (ok)
             {
-                Roul_lt.InnerHtml = vRoulette_lt;
+                Roul_lt.InnerHtml = vAgreement;
             }
 
             clsManageTran.Unload();
