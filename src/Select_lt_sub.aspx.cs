@@ -18,15 +18,13 @@ public partial class member_app_Select_lt_sub : System.Web.UI.Page
     public String mtmwinName = "";
     protected void Page_Load(object sender, EventArgs e)
     {
-        OleDbConnection myConnection;
-        myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
         SystemItemClass mySystemItem = new SystemItemClass(Application["TimeZone"].ToString());
         mySystemItem.SqlConn = Application["MySqlConn"].ToString();
         if (!mySystemItem.User_Login_Verification(this.Page, Application["UserLogoutUrl"].ToString())) return;
-        String mGameType = this.Page.Request.QueryString["GameType"].ToUpper();
+        String sGameType = this.Page.Request.QueryString["GameType"].ToUpper();
         mUserId = Session["UserId"].ToString();
         mMoneyName = Session["MoneyName"].ToString();
-        switch (mGameType)
+        switch (sGameType)
         {
             case "TM":
                 mUserXynd = Session["UserTmXynd"].ToString();
