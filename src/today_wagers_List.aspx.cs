@@ -62,21 +62,21 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
             String sGameType = this.Page.Request.QueryString["GameType"].ToUpper();
             btnCancel.Attributes.Add("onClick", "self.location='select_lt.aspx?GameType=" + HttpUtility.UrlEncode(sGameType).Replace("'", "%27") + "'");
 
-            String r1 = "";
+            String sXynd = "";
             //判斷網路開牌及即時開獎結果
             switch (sGameType)
             {
                 case "TM":
-                    r1 = Session["UserTmXynd"].ToString(); 
+                    sXynd = Session["UserTmXynd"].ToString(); 
                     break;
                 case "D3":
-                    r1 = Session["UserTmXynd"].ToString(); 
+                    sXynd = Session["UserTmXynd"].ToString(); 
                     break;
                 case "P3":
-                    r1 = Session["UserTmXynd"].ToString();
+                    sXynd = Session["UserTmXynd"].ToString();
                     break;
             }
-            xynd.InnerHtml = r1;
+            xynd.InnerHtml = sXynd;
 
             //開局狀態
             if(Session["TMStop"]=="play" || Session["P3Stop"]=="play" || Session["D3Stop"]=="play")
@@ -84,7 +84,7 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
                 if (!this.Page.IsPostBack)
                 {                   
                     myConnection.Open();
-                    ImageShow(sGameType, NowPage);                    
+                    ShowWagers(sGameType, NowPage);                    
                     myConnection.Close();
                 }
             }
@@ -113,31 +113,28 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
     {  
         try
         {
-            long recordCount = 0;
+            long pageCount = (long)decimal.Ceiling((decimal)vGetRecordCount / vPageRowCount);
 
-            recordCount = (long)decimal.Ceiling((decimal)vGetRecordCount / (decimal)vPageRowCount);
-
-            long Counter = (long)decimal.Ceiling(decimal.Parse(vRecordStartId.ToString()) / (decimal)vPageRowCount) + 1;
+            long pageNo = (long)decimal.Ceiling((decimal)vRecordStartId / vPageRowCount) + 1;
 
             if (!this.Page.IsPostBack)
             {
                 DDPage.Items.Clear();
-                for (int j = 0; j < recordCount; j++)
+                for (int j = 0; j < pageCount; j++)
                 {
-                    int k = j + 1;
-                    DDPage.Items.Add(k.ToString());
+                    DDPage.Items.Add((j + 1).ToString());
                 }
 
-                if (Counter > recordCount)
+                if (pageNo > pageCount)
                 {
-                    DDPage.Value = recordCount.ToString();
+                    DDPage.Value = pageCount.ToString();
                 }
                 else
                 {
-                    DDPage.Value = Counter.ToString();
+                    DDPage.Value = pageNo.ToString();
                 }
             }
-            ContSumPage.Text = recordCount.ToString();
+            ContSumPage.Text = pageCount.ToString();
         } 
         catch (OleDbException oleException)
         {
@@ -160,9 +157,9 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
     /// <summary>
     /// 今日投注單
     /// </summary>
-    private void ImageShow(String vGameType, int LNowPage)
+    private void ShowWagers(String vGameType, int vNowPage)
     {
-        NowPage = LNowPage;
+        NowPage = vNowPage;
         int ItemCount = 0;
         Decimal vAllTotal = 0;
         try
@@ -201,10 +198,10 @@ public partial class member_app_today_wagers_List : System.Web.UI.Page
             ClsDataManage clsManageTran = new ClsDataManage(Application["TimeZone"].ToString());
             clsManageTran.SetMyConnection = myConnection;
             
-            int vSelect = ((LNowPage - 1) * PageRow * PageCol);
+            int vSelect = ((vNowPage - 1) * PageRow * PageCol);
             Int64 vRowCount = (PageRow * PageCol);
             clsManageTran.GetDataSetList(ref ds, Sql, vSelect, vRowCount, vDateNo, Session["UserId"]);
-            Int64 recordCount=clsManageTran.GetRecordCount(this.Page, "" + vTable + " as t ", "where " + vWhere, vDateNo, Session["UserId"]);
+            Int64 recordCount=clsManageTran.GetRecordCount(this.Page, vTable + " as t ", "where " + vWhere, vDateNo, Session["UserId"]);
             
             //分頁設定
             ShowPageNo(PageRow * PageCol, vSelect, recordCount);
