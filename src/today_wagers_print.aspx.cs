@@ -61,7 +61,7 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
             if (!this.Page.IsPostBack)
             {
                 myConnection.Open();
-                ImageShow(sGameType, lPrintNo);
+                ShowWagers(sGameType, lPrintNo);
                 myConnection.Close();
             }
         }
@@ -85,7 +85,7 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
     /// <summary>
     /// 今日投注單
     /// </summary>
-    private void ImageShow(String vGameType, String vPrintNo)
+    private void ShowWagers(String vGameType, String vPrintNo)
     {
         int ItemCount = 0;
         Double vAllTotal = 0;
@@ -113,19 +113,16 @@ public partial class member_app_today_wagers_print : System.Web.UI.Page
                     break;
             }
 
-            String strSql = "";
-            strSql = Sql;
             DataSet ds = new DataSet();
             ClsDataManage clsManageTran = new ClsDataManage(Application["TimeZone"].ToString());
             clsManageTran.SetMyConnection = myConnection;
-            clsManageTran.GetDataSet(ref ds, strSql, vDateNo, Session["UserId"], vPrintNo);
+            clsManageTran.GetDataSet(ref ds, Sql, vDateNo, Session["UserId"], vPrintNo);
 
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 HtmlTableRow list_row = new HtmlTableRow();
 
-                int RowNo = i;
-                DataRow dr = ds.Tables[0].Rows[RowNo];
+                DataRow dr = ds.Tables[0].Rows[i];
                 
                 HtmlTableCell c1 = new HtmlTableCell();
                 c1.InnerHtml = "<P  class=\"tdbg\"  align=\"center\"><font color=\"#800000\"> " + dr["tmnoMemo"].ToString()
