@@ -138,22 +138,22 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
 
 
    
-    DataSet Monbasedata_DS = new DataSet();
+    DataSet Wagers_DS = new DataSet();
     ClsDataManage ClsDM = new ClsDataManage(Application["TimeZone"].ToString());
     ClsDM.SetMyConnection = myConnection;
     // Only rows from fRecordStartId up to fPageRowCount rows are loaded, taken in descending sysid
     // order.
-    ClsDM.GetDataSetList(ref Monbasedata_DS, fsql, fRecordStartId, fPageRowCount);
-    ShowDataList(Monbasedata_DS);
+    ClsDM.GetDataSetList(ref Wagers_DS, fsql, fRecordStartId, fPageRowCount);
+    ShowDataList(Wagers_DS);
 
 
-    Monbasedata_DS.Clear();
-    Monbasedata_DS.Dispose();
+    Wagers_DS.Clear();
+    Wagers_DS.Dispose();
 
   }
   //----------------------------------------------------------------------------
   //顯示數據
-  private void ShowDataList(DataSet vDSnews)
+  private void ShowDataList(DataSet vDSwagers)
   {
     try
     {
@@ -163,14 +163,13 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
 
 
       Response.Write("<script language=\"javascript\" type=\"text/javascript\">\n\r");
-      int fCnt = vDSnews.Tables[0].Rows.Count;
+      int fCnt = vDSwagers.Tables[0].Rows.Count;
       Response.Write("var lDataRow=new Array();\n\r ");
       for (int fi = 0; fi < fCnt; fi++)
       {
-        int fk = fi;
-        DataRow fRow = vDSnews.Tables[0].Rows[fk];
+        DataRow fRow = vDSwagers.Tables[0].Rows[fi];
         strChipEdit = fRow["ChipEdit"].ToString();
-        Response.Write("lDataRow[" + fk + "]=new Array(" + fRow["sysid"] + "," + strChipEdit + ");\n\r");
+        Response.Write("lDataRow[" + fi + "]=new Array(" + fRow["sysid"] + "," + strChipEdit + ");\n\r");
         // Any single row with ChipEdit equal to "1" marks the whole page as edited.
         if (strChipEdit == "1")
         {
@@ -179,8 +178,8 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
       }
 
 
-      vDSnews.Clear();
-      vDSnews.Dispose();
+      vDSwagers.Clear();
+      vDSwagers.Dispose();
 
      
       if (blEdit)
