@@ -34,7 +34,7 @@ public partial class member_app_today_wagers_List_Sub : System.Web.UI.Page, Syst
 
       //聲明變量
       String gFState = "0";
-      int vPageRowCount = 10;
+      int vPageRowCount = PageRow;
       int vStartPageId = 0;
 
     
