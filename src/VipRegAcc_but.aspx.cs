@@ -374,7 +374,6 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
 
         ClsEncrypt crypt = new ClsEncrypt();
         string aPassWord = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1");
-        string aPassWord2 = crypt.EncryptToNum(sNewVipuserid + vReg_password, "01234567", "1");
         string aMiddleShare = "0";
         string aLowerShare = "0";
         string aMiddleAgent = "0";
@@ -382,7 +381,7 @@ public partial class member_app_VipRegAcc_but : System.Web.UI.Page
         sChangeTime = sAddTime;
         SystemItemClass myClass = new SystemItemClass(Application["TimeZone"].ToString());
         bool oVipuser = myClass.VipUserAdd(this.Page, sDefaultAgent, sCoNo, sNewVipuserid, vReg_username, sClass_Id, sLayer, sSuper, sAdvanced, aMiddleAgent, aLowerShare, aMiddleShare,
-            sCompet, sMember, sSubMember, vClientIP, aPassWord, aPassWord2, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
+            sCompet, sMember, sSubMember, vClientIP, aPassWord, aPassWord, dGiveMoney, sAddTime, sChangeTime, "1",myConnection);
             
 
         return oVipuser;
